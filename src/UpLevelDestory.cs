@@ -1,0 +1,22 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Follows the player for one second, then destroys itself.
+/// </summary>
+public class UpLevelDestory : MonoBehaviour {
+    void Start()
+    {
+        StartCoroutine(DestorySelf());
+    }
+    IEnumerator DestorySelf()
+    {
+        yield return new WaitForSeconds(1);
+        Destroy(gameObject);
+    }
+    void Update()
+    {
+        transform.position = GameObject.FindGameObjectWithTag("Player").transform.position;
+    }
+	
+}
