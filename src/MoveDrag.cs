@@ -1,6 +1,9 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+/// <summary>
+/// Horizontal-only direction, with none for standing still.
+/// </summary>
 public enum MoveDirect
 {
     none,

@@ -255,15 +255,6 @@ public enum Direct
     left,
     right
 }
-/// <summary>
-/// Horizontal-only direction, with none for standing still.
-/// </summary>
-public enum MoveDirect
-{
-    none,
-    left,
-    right
-}
 //单双人选择的枚举
 public enum PlayType
 {
