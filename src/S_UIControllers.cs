@@ -136,7 +136,7 @@ public class S_UIControllers : MonoBehaviour {
 		hpDrug.addARI = 0f;
 		hpDrug.enchantLVL = 0;
 
-		mpDrug.type = ItemsTypes.Weapon;
+		mpDrug.type = ItemsTypes.MPDrug;
 		mpDrug.count = 0;
 		mpDrug.addATK = 0;
 		mpDrug.addMAT = 0;

@@ -17,13 +17,28 @@ static class Game
         Application.persistentDataPath = folder;
         Time.timeScale = 1;
         Host.quit = false;
+        Global.witchMap = -1;
+        Global.difficult = -1;
         Host.LoadScene("title");
     }
 
     public static void Town()
     {
         Title();
-        Do("call S_UIControllers ClickContinueButton", "call S_UIControllers ClickToSelectPlayerOne", "frames 200");
+        Do("call S_UIControllers ClickContinueButton", "call S_UIControllers ClickToSelectPlayerOne");
+        Until("GameScene");
+    }
+
+    // Runs frames until the scene is loaded, and no further.
+    public static void Until(string scene)
+    {
+        for (int i = 0; i < 400 && Host.sceneName != scene; i++) Host.RunFrames(1);
+        Assert.Equal(scene, Host.sceneName);
+    }
+
+    public static string Save()
+    {
+        return File.ReadAllText(Path.Combine(folder, "PlayerData1.txt"));
     }
 
     public static string Do(params string[] lines)
