@@ -82,7 +82,7 @@ public static class Program
                 Host.Collide(Find(w[1]), Find(w[2]));
                 return true;
             case "anim/5":
-                Find(w[1]).GetComponent<Animator>().SetState(int.Parse(w[2]), w[3], float.Parse(w[4]));
+                Find(w[1]).GetComponent<Animator>().SetState(int.Parse(w[2]), w[3] == "-" ? null : w[3], float.Parse(w[4]));
                 return true;
             case "show/1":
             case "show/2":

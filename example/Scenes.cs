@@ -105,10 +105,10 @@ public static class Scenes
         GameObject critical = Prefab<MaskDestorySelf>("criticalPre");
         CreateGameobject create = Add<CreateGameobject>("CreateGameobject");
         create.walls = walls;
-        create.monster1 = Monster<BlueFatScript>("monster1", 100, 10, 10, gold, expPre, expPoint, beAttacked, hpPre, critical);
-        create.monster2 = Monster<MonsterScript>("monster2", 300, 20, 20, gold, expPre, expPoint, beAttacked, hpPre, critical);
-        create.monster3 = Monster<MonsterScript>("monster3", 600, 40, 30, gold, expPre, expPoint, beAttacked, hpPre, critical);
-        create.monsterboss = Monster<MonsterScript>("monsterboss", 2000, 90, 50, gold, expPre, expPoint, beAttacked, hpPre, critical);
+        create.monster1 = Monster<BlueFatScript>("monster1", 90, 30, 10, gold, expPre, expPoint, beAttacked, hpPre, critical);
+        create.monster2 = Monster<MonsterScript>("monster2", 300, 45, 20, gold, expPre, expPoint, beAttacked, hpPre, critical);
+        create.monster3 = Monster<MonsterScript>("monster3", 600, 60, 30, gold, expPre, expPoint, beAttacked, hpPre, critical);
+        create.monsterboss = Monster<MonsterScript>("monsterboss", 2000, 95, 50, gold, expPre, expPoint, beAttacked, hpPre, critical);
         SkillController skills = Add<SkillController>("SkillController");
         skills.rightSkillEffect = Skill<RightSkillEffectScript>("rightSkillEffect");
         skills.finalSkillSelfEffect = Skill<FinalSkillSelfScript>("finalSkillSelfEffect");

@@ -36,6 +36,37 @@ static class Game
         Assert.Equal(scene, Host.sceneName);
     }
 
+    // A new game's first fight, Fighting0_0, with the tutorial closed; each line is done in town first.
+    public static void Fight(params string[] town)
+    {
+        Town();
+        Do(town);
+        Do("call AdventureToggle OnChangeValue true", "call AdventurePanel OnClickResetAdventure", "call AdventurePanel OnClickMapOne",
+            "call AdventurePanel OnClickEasy", "call AdventurePanel OnClickStart");
+        Until("Fighting0_0");
+        Do("frames 1", "call TeachScript OnClickToCloseTeach");
+    }
+
+    // Hits the part's monsters with the sword, one hit a frame, until the part is cleared.
+    public static void ClearPart()
+    {
+        int part = FightGlobel.part;
+        GameObject sword = Program.Find("Sword");
+        for (int i = 0; i < 500 && FightGlobel.part == part; i++)
+        {
+            if (FightGlobel.monstersArray.Count > 0) Host.Enter((GameObject)FightGlobel.monstersArray[0], sword);
+            Host.RunFrames(1);
+        }
+        Assert.NotEqual(part, FightGlobel.part);
+    }
+
+    public static int Count(string name)
+    {
+        int count = 0;
+        foreach (GameObject go in Host.sceneObjects) if (go.name == name && go.activeInHierarchy) count++;
+        return count;
+    }
+
     public static string Save()
     {
         return File.ReadAllText(Path.Combine(folder, "PlayerData1.txt"));

@@ -27,7 +27,7 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (field.IsNotSerialized) continue;
+                        if (field.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                         object value = field.GetValue(from);
                         object copy;
                         field.SetValue(pair.Value, value != null && copies.TryGetValue(value, out copy) ? copy : value);
