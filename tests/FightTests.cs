@@ -26,14 +26,12 @@ public class FightTests
         Game.Town();
         Game.Do("call AdventureToggle OnChangeValue true", "call AdventurePanel OnClickMapOne", "call AdventurePanel OnClickEasy", "call AdventurePanel OnClickStart");
         Game.Until("Fighting0_0");
-        Game.Do("frames 1");
-        float[] before = FightGlobel.monstersArray.Cast<GameObject>().Select(m => m.transform.position.x).ToArray();
         Game.Do("frames 60", "key RightArrow 10");
-        Assert.Equal(before, FightGlobel.monstersArray.Cast<GameObject>().Select(m => m.transform.position.x));
         Assert.Equal(0f, HeroX);
-        Game.Do("call TeachScript OnClickToCloseTeach", "frames 60");
+        Assert.Equal(0f, Time.timeScale);
+        Game.Do("call TeachScript OnClickToCloseTeach", "key RightArrow 10");
         Assert.Null(GameObject.Find("teach"));
-        Assert.NotEqual(before, FightGlobel.monstersArray.Cast<GameObject>().Select(m => m.transform.position.x));
+        Assert.Equal(1.67f, HeroX, 2);
     }
 
     [Fact]
