@@ -55,16 +55,15 @@ public static class Program
                 Host.HoldKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w.Length == 3 ? int.Parse(w[2]) : 1);
                 return true;
             case "pointer/5":
-                GameObject target = Find(w[1]);
                 Host.pointer = new Vector3(float.Parse(w[3]), float.Parse(w[4]), 0);
                 PointerEventData data = new PointerEventData();
-                if (w[2] == "down") target.GetComponent<IPointerDownHandler>().OnPointerDown(data);
-                else if (w[2] == "click") target.GetComponent<IPointerClickHandler>().OnPointerClick(data);
-                else if (w[2] == "up") target.GetComponent<IEndDragHandler>().OnEndDrag(data);
+                if (w[2] == "down") Find<IPointerDownHandler>(w[1]).OnPointerDown(data);
+                else if (w[2] == "click") Find<IPointerClickHandler>(w[1]).OnPointerClick(data);
+                else if (w[2] == "up") Find<IEndDragHandler>(w[1]).OnEndDrag(data);
                 else return false;
                 return true;
             case "drag/5":
-                IDragHandler drag = Find(w[1]).GetComponent<IDragHandler>();
+                IDragHandler drag = Find<IDragHandler>(w[1]);
                 Host.pointer = new Vector3(float.Parse(w[2]), float.Parse(w[3]), 0);
                 for (int i = int.Parse(w[4]); i > 0 && !Host.quit; i--)
                 {
@@ -82,7 +81,7 @@ public static class Program
                 Host.Collide(Find(w[1]), Find(w[2]));
                 return true;
             case "anim/5":
-                Find(w[1]).GetComponent<Animator>().SetState(int.Parse(w[2]), w[3] == "-" ? null : w[3], float.Parse(w[4]));
+                Find<Animator>(w[1]).SetState(int.Parse(w[2]), w[3] == "-" ? null : w[3], float.Parse(w[4]));
                 return true;
             case "show/1":
             case "show/2":
@@ -103,6 +102,13 @@ public static class Program
         return go;
     }
 
+    static T Find<T>(string name)
+    {
+        T found = Find(name).GetComponent<T>();
+        if (found == null) throw new NotFoundException(name + " " + typeof(T).Name);
+        return found;
+    }
+
     // A button's click or a toggle's change: the public method on the object named TARGET, or on the first component of that type.
     static void Call(string target, string method, object[] arguments)
     {
@@ -110,9 +116,8 @@ public static class Program
         Component script = go != null
             ? Host.Components(go).FirstOrDefault(c => c.GetType().GetMethod(method) != null)
             : Host.sceneObjects.Where(o => o.activeInHierarchy).SelectMany(Host.Components).FirstOrDefault(c => c.GetType().Name == target);
-        if (script == null) throw new NotFoundException(target);
-        MethodInfo call = script.GetType().GetMethod(method);
-        if (call == null) throw new NotFoundException(target + "." + method);
+        MethodInfo call = script == null ? null : script.GetType().GetMethod(method);
+        if (call == null) throw new NotFoundException(target + " " + method);
         try
         {
             call.Invoke(script, arguments);
@@ -159,7 +164,8 @@ public static class Program
 
     static string Describe(object value)
     {
-        return value is UnityEngine.Object ? ((UnityEngine.Object)value).name : value == null ? "null" : value.ToString();
+        if (value is Component) return ((Component)value).gameObject.name;
+        return value is GameObject ? ((GameObject)value).name : value == null ? "null" : value.ToString();
     }
 
     class NotFoundException : Exception

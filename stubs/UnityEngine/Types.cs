@@ -59,7 +59,7 @@ namespace UnityEngine
     {
         internal Vector3 euler;
 
-        public static Quaternion identity { get { return new Quaternion(); } }
+        public static Quaternion identity { get { return new Quaternion { euler = Vector3.zero }; } }
     }
 
     public static class Mathf
