@@ -71,14 +71,21 @@ public class BattleTests
         Assert.InRange(monster.GetComponent<Monsters>().hp, 600f, 640f);
     }
 
-    // Kills monsters one at a time until one drops a coin, then lets it land and picks it up.
-    static int Loot()
+    // Kills monsters one at a time until one drops a coin.
+    static GameObject DropCoin()
     {
         for (int i = 0; i < 40 && Game.Count("gold(Clone)") == 0; i++)
         {
             if (FightGlobel.monstersArray.Count == 0) Game.ClearPart();
             Game.Do("enter " + First.name + " Sword", "frames 1");
         }
+        return Program.Find("gold(Clone)");
+    }
+
+    // Lets a dropped coin land and picks it up.
+    static int Loot()
+    {
+        DropCoin();
         Game.Do("collide gold(Clone) Ground", "enter gold(Clone) Player", "frames 1");
         return FightGlobel.GetGold;
     }
@@ -101,12 +108,7 @@ public class BattleTests
     public void ALandedCoinIsPickedUpOnceForFiveToNineteenGold()
     {
         Game.Fight();
-        for (int i = 0; i < 40 && Game.Count("gold(Clone)") == 0; i++)
-        {
-            if (FightGlobel.monstersArray.Count == 0) Game.ClearPart();
-            Game.Do("enter " + First.name + " Sword", "frames 1");
-        }
-        GameObject coin = Program.Find("gold(Clone)");
+        GameObject coin = DropCoin();
         Game.Do("collide gold(Clone) Ground");
         Assert.True(coin.GetComponent<BoxCollider>().isTrigger);
         Assert.False(coin.GetComponent<Rigidbody>().useGravity);
