@@ -84,7 +84,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         A,
         Escape,
         LeftArrow,
