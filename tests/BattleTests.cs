@@ -27,15 +27,10 @@ public class BattleTests
         Assert.True(far.transform.position.x < 20f);
         Game.ClearPart();
         GameObject walker = Host.sceneObjects.First(m => m.name == "monster2(Clone)");
-        walker.transform.position = new Vector3(HeroX() + 10, -0.8f, 0);
+        walker.transform.position = new Vector3(Game.HeroX() + 10, -0.8f, 0);
         Game.Do("frames 600");
-        Assert.InRange(walker.transform.position.x - HeroX(), 2.9f, 4f);
+        Assert.InRange(walker.transform.position.x - Game.HeroX(), 2.9f, 4f);
         Assert.True(walker.GetComponent<Animator>().GetBool("IsLeftAttack"));
-    }
-
-    static float HeroX()
-    {
-        return Program.Find("Player").transform.position.x;
     }
 
     [Fact]
@@ -225,10 +220,10 @@ public class BattleTests
         Game.Fight();
         Game.Do("call FightingUIController OnClickToPause", "key RightArrow 10");
         Assert.True(Program.Find("pauseUI").activeSelf);
-        Assert.Equal(0f, Program.Find("Player").transform.position.x);
+        Assert.Equal(0f, Game.HeroX());
         Game.Do("call FightingUIController OnClickToBack", "key RightArrow 6");
         Assert.Null(GameObject.Find("pauseUI"));
-        Assert.Equal(1f, Program.Find("Player").transform.position.x, 2);
+        Assert.Equal(1f, Game.HeroX(), 2);
         Game.Do("call FightingUIController OnAudioOpen true");
         Assert.False(Game.Get<AudioListener>("Main Camera").enabled);
         Game.Do("call FightingUIController OnAudioClose true");

@@ -7,8 +7,6 @@ public class FightTests
 {
     static Animator Hero { get { return Game.Get<Animator>("Player"); } }
 
-    static float HeroX { get { return Program.Find("Player").transform.position.x; } }
-
     [Fact]
     public void FightStartsFullWithSavedPotionsAndPartZeroMonsters()
     {
@@ -27,11 +25,11 @@ public class FightTests
         Game.Do("call AdventureToggle OnChangeValue true", "call AdventurePanel OnClickMapOne", "call AdventurePanel OnClickEasy", "call AdventurePanel OnClickStart");
         Game.Until("Fighting0_0");
         Game.Do("frames 60", "key RightArrow 10");
-        Assert.Equal(0f, HeroX);
+        Assert.Equal(0f, Game.HeroX());
         Assert.Equal(0f, Time.timeScale);
         Game.Do("call TeachScript OnClickToCloseTeach", "key RightArrow 10");
         Assert.Null(GameObject.Find("teach"));
-        Assert.Equal(1.67f, HeroX, 2);
+        Assert.Equal(1.67f, Game.HeroX(), 2);
     }
 
     [Fact]
@@ -39,21 +37,21 @@ public class FightTests
     {
         Game.Fight();
         Game.Do("key RightArrow 30");
-        Assert.Equal(5f, HeroX, 2);
+        Assert.Equal(5f, Game.HeroX(), 2);
         Assert.False(Hero.GetBool("isRun"));
         Game.Do("key LeftArrow 60");
-        Assert.Equal(-5f, HeroX, 2);
+        Assert.Equal(-5f, Game.HeroX(), 2);
         Assert.Equal(180f, Program.Find("Player").transform.eulerAngles.y);
         Game.Do("pointer MovePanel down 500 100", "drag MovePanel 600 100 31");
-        Assert.Equal(0f, HeroX, 2);
+        Assert.Equal(0f, Game.HeroX(), 2);
         Assert.Equal(0f, Program.Find("Player").transform.eulerAngles.y);
         Assert.True(Hero.GetBool("isRun"));
         Game.Do("pointer MovePanel up 600 100", "frames 30");
-        Assert.Equal(0f, HeroX, 2);
+        Assert.Equal(0f, Game.HeroX(), 2);
         Assert.False(Hero.GetBool("isRun"));
         Hero.SetBool("isDied", true);
         Game.Do("key RightArrow 30");
-        Assert.Equal(0f, HeroX, 2);
+        Assert.Equal(0f, Game.HeroX(), 2);
     }
 
     [Fact]

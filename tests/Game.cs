@@ -60,6 +60,11 @@ static class Game
         Assert.NotEqual(part, FightGlobel.part);
     }
 
+    public static float HeroX()
+    {
+        return Program.Find("Player").transform.position.x;
+    }
+
     public static int Count(string name)
     {
         int count = 0;
