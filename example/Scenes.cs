@@ -109,6 +109,8 @@ public static class Scenes
         create.monster2 = Monster<MonsterScript>("monster2", 300, 45, 20, gold, expPre, expPoint, beAttacked, hpPre, critical);
         create.monster3 = Monster<MonsterScript>("monster3", 600, 60, 30, gold, expPre, expPoint, beAttacked, hpPre, critical);
         create.monsterboss = Monster<MonsterScript>("monsterboss", 2000, 95, 50, gold, expPre, expPoint, beAttacked, hpPre, critical);
+        // The engine runs scripts in the scene's order: the cooldown fill takes a new cooldown in the frame after SkillController sets it.
+        Add<CoolingScript>("Cooling").gameObject.AddComponent<Image>().fillAmount = 0;
         SkillController skills = Add<SkillController>("SkillController");
         skills.rightSkillEffect = Skill<RightSkillEffectScript>("rightSkillEffect");
         skills.finalSkillSelfEffect = Skill<FinalSkillSelfScript>("finalSkillSelfEffect");
@@ -116,7 +118,6 @@ public static class Scenes
         Fill(skills);
         Add<Drag>("SkillPanel");
         Add<MoveDrag>("MovePanel");
-        Add<CoolingScript>("Cooling").gameObject.AddComponent<Image>().fillAmount = 0;
         FightingUIController ui = Add<FightingUIController>("FightingUIController");
         ui.MainCamera = mainCamera;
         ui.UpLevelPre = Prefab<UpLevelDestory>("UpLevelPre");

@@ -97,9 +97,9 @@ public class FightTests
         Assert.Equal(180f, FightGlobel.Nowmp);
         GameObject effect = GameObject.Find("rightSkillEffect(Clone)");
         Assert.Equal(1.5f, effect.transform.position.x);
-        Assert.Equal(1f, Game.Get<Image>("Cooling").fillAmount, 1);
         Game.Do("anim Player 2 - 0", "frames 6");
         Assert.True(effect.transform.position.x > 1.6f);
+        Assert.Equal(0.95f, Game.Get<Image>("Cooling").fillAmount, 2);
         Game.Do("frames 54");
         Assert.Equal(0.5f, Game.Get<Image>("Cooling").fillAmount, 1);
         Assert.Null(GameObject.Find("rightSkillEffect(Clone)"));
@@ -118,5 +118,9 @@ public class FightTests
         Game.Do("frames 150");
         Assert.Equal(0, Game.Count("finalSkillSelfEffect(Clone)") + Game.Count("finalSkillEnemyEffect(Clone)"));
         Assert.False(Game.Get<PlayerController>("Player").canSkill);
+        Game.Do("frames 210");
+        Assert.Equal(0f, Game.Get<Image>("Cooling").fillAmount);
+        Game.Do("frames 300");
+        Assert.Equal(0f, Game.Get<Image>("Cooling").fillAmount);
     }
 }
