@@ -141,6 +141,7 @@ public static class Program
                 if (c is UnityEngine.UI.Image) line += " fill=" + ((UnityEngine.UI.Image)c).fillAmount;
                 if (c is UnityEngine.UI.Selectable) line += " interactable=" + ((UnityEngine.UI.Selectable)c).interactable;
                 if (c is AudioSource && ((AudioSource)c).isPlaying) line += " playing";
+                if (c is Animator) line += ((Animator)c).Parameters();
             }
             if (word == null || line.Contains(word)) output.WriteLine(line);
         }

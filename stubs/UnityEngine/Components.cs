@@ -42,6 +42,17 @@ namespace UnityEngine
             layers[layerIndex] = new AnimatorStateInfo { tag = tag, normalizedTime = normalizedTime };
         }
 
+        // Host side: every parameter set so far, as " NAME=VALUE".
+        public string Parameters()
+        {
+            string text = "";
+            foreach (KeyValuePair<string, int> hash in hashes)
+            {
+                if (parameters.ContainsKey(hash.Value)) text += " " + hash.Key + "=" + parameters[hash.Value];
+            }
+            return text;
+        }
+
         internal void Advance(float seconds)
         {
             for (int layer = 0; layer < 3; layer++)
