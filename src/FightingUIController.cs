@@ -167,15 +167,15 @@ public class FightingUIController : MonoBehaviour
     public void OnAudioOpen(bool isOn)
     {
         ButtonAudiosss.Play();
-        // Both toggles drive the same listener: open disables it when on, close enables it when
+        // Both toggles drive the same listener: open enables it when on, close disables it when
         // on.
-        MainCamera.GetComponent<AudioListener>().enabled = !isOn;
+        MainCamera.GetComponent<AudioListener>().enabled = isOn;
 
     }
     public void OnAudioClose(bool isOn)
     {
         ButtonAudiosss.Play();
-        MainCamera.GetComponent<AudioListener>().enabled = isOn;
+        MainCamera.GetComponent<AudioListener>().enabled = !isOn;
     }
     //当成功通关所有的怪物之后就返回游戏界面
     public void OnClickToBackCitySuccessful()

@@ -53,16 +53,16 @@ public class MenuUIController : MonoBehaviour {
 	} 
 
 	/// <summary>
-	/// Turns the listener's object off when the toggle is on, the reverse of OnAudioClose.
+	/// Turns the listener's object on when the toggle is on, the reverse of OnAudioClose.
 	/// </summary>
 	public void OnAudioOpen(bool isOn){
 		ButtonAudio.Play();
-		MainCamrea.GetComponent<AudioListener>().gameObject.SetActive(!isOn);
+		MainCamrea.GetComponent<AudioListener>().gameObject.SetActive(isOn);
 	}
 
 	public void OnAudioClose(bool isOn){
 		ButtonAudio.Play();
-		MainCamrea.GetComponent<AudioListener>().gameObject.SetActive(isOn);
+		MainCamrea.GetComponent<AudioListener>().gameObject.SetActive(!isOn);
 	}
 
 	public void OnClickGameGuide(){

@@ -224,9 +224,9 @@ public class BattleTests
         Game.Do("call FightingUIController OnClickToBack", "key RightArrow 6");
         Assert.Null(GameObject.Find("pauseUI"));
         Assert.Equal(1f, Game.HeroX(), 2);
-        Game.Do("call FightingUIController OnAudioOpen true");
-        Assert.False(Game.Get<AudioListener>("Main Camera").enabled);
         Game.Do("call FightingUIController OnAudioClose true");
+        Assert.False(Game.Get<AudioListener>("Main Camera").enabled);
+        Game.Do("call FightingUIController OnAudioOpen true");
         Assert.True(Game.Get<AudioListener>("Main Camera").enabled);
         Game.Do("key Escape", "call FightingUIController No");
         Assert.Null(GameObject.Find("exitGame"));

@@ -21,9 +21,9 @@ public class TownTests
         Game.Town();
         Game.Do("call MenuUIController OnClickToSystemSetting");
         Assert.True(Program.Find("PauseUI").activeSelf);
-        Game.Do("call MenuUIController OnAudioOpen true");
-        Assert.Null(GameObject.Find("MainCamrea"));
         Game.Do("call MenuUIController OnAudioClose true");
+        Assert.Null(GameObject.Find("MainCamrea"));
+        Game.Do("call MenuUIController OnAudioOpen true");
         Assert.NotNull(GameObject.Find("MainCamrea"));
         Game.Do("call MenuUIController OnClickFromPauseUIToMenu", "call MenuUIController OnClickGameGuide");
         Assert.Null(GameObject.Find("PauseUI"));
