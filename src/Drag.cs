@@ -87,5 +87,6 @@ public class Drag : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerClick
         oldPos = Input.mousePosition;
         canAttack = true;
         isDrag = true;
+        time = 0;
     }
 }

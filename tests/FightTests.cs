@@ -84,6 +84,8 @@ public class FightTests
         Game.Do("anim Player 2 - 1", "frames 2", "pointer SkillPanel down 500 100", "drag SkillPanel 500 100 5", "pointer SkillPanel click 500 100");
         Assert.Equal(0, Hero.GetInteger("skill"));
         Assert.Equal(1, Hero.GetInteger("attack"));
+        Game.Do("anim Player 2 - 1", "frames 2", "anim Player 2 - 0", "frames 2", "pointer SkillPanel down 500 100", "drag SkillPanel 500 300 2");
+        Assert.Equal(0, Hero.GetInteger("skill"));
         FightGlobel.Nowmp = 119;
         Game.Do("anim Player 2 - 1", "frames 2", "pointer SkillPanel down 500 100", "drag SkillPanel 500 -100 6");
         Assert.Equal(0, Hero.GetInteger("skill"));
