@@ -37,6 +37,7 @@ public class BlueFatScript : MonoBehaviour {
                     // Every branch sets the full group of bools so the state from the other facing
                     // cannot stay true.
                     animator.SetBool("IsLeftAttack", false);
+                    animator.SetBool("IsLeftWalk", false);
                     animator.SetBool("IsRightLeft", false);
                     animator.SetBool("IsRightWalk", false);
                     animator.SetBool("IsRightAttack", true);
@@ -44,6 +45,7 @@ public class BlueFatScript : MonoBehaviour {
                 else
                 {
                     animator.SetBool("IsLeftWalk", false);
+                    animator.SetBool("IsLeftAttack", false);
                     animator.SetBool("IsRightLeft", false);
                     animator.SetBool("IsRightWalk", true);
                     animator.SetBool("IsRightAttack", false);
@@ -57,6 +59,7 @@ public class BlueFatScript : MonoBehaviour {
                 if (distance <= attackDistance)
                 {
                     animator.SetBool("IsRightAttack", false);
+                    animator.SetBool("IsRightWalk", false);
                     animator.SetBool("IsRightLeft", true);
                     animator.SetBool("IsLeftWalk", false);
                     animator.SetBool("IsLeftAttack", true);
@@ -64,6 +67,7 @@ public class BlueFatScript : MonoBehaviour {
                 else
                 {
                     animator.SetBool("IsRightWalk", false);
+                    animator.SetBool("IsRightAttack", false);
                     animator.SetBool("IsRightLeft", true);
                     animator.SetBool("IsLeftWalk", true);
                     animator.SetBool("IsLeftAttack", false);
@@ -71,6 +75,14 @@ public class BlueFatScript : MonoBehaviour {
                 }
             }
         } 
+        else
+        {
+            // Out of tracking range the monster stands still, so no walk or attack pose stays on.
+            animator.SetBool("IsLeftWalk", false);
+            animator.SetBool("IsRightWalk", false);
+            animator.SetBool("IsLeftAttack", false);
+            animator.SetBool("IsRightAttack", false);
+        }
     }
 
 }

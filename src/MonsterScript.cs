@@ -40,6 +40,7 @@ public class MonsterScript : MonoBehaviour {
                 if (distance <= attackDistance)
                 {
                     animator.SetBool("IsLeftAttack", false);
+                    animator.SetBool("IsLeftWalk", false);
                     animator.SetBool("IsRightLeft", false);
                     animator.SetBool("IsRightWalk", false);
                     animator.SetBool("IsRightAttack", true);
@@ -47,6 +48,7 @@ public class MonsterScript : MonoBehaviour {
                 else
                 {
                     animator.SetBool("IsLeftWalk", false);
+                    animator.SetBool("IsLeftAttack", false);
                     animator.SetBool("IsRightLeft", false);
                     animator.SetBool("IsRightWalk", true);
                     animator.SetBool("IsRightAttack", false);
@@ -60,6 +62,7 @@ public class MonsterScript : MonoBehaviour {
                 if (distance <= attackDistance)
                 {
                     animator.SetBool("IsRightAttack", false);
+                    animator.SetBool("IsRightWalk", false);
                     animator.SetBool("IsRightLeft", true);
                     animator.SetBool("IsLeftWalk", false);
                     animator.SetBool("IsLeftAttack", true);
@@ -68,6 +71,7 @@ public class MonsterScript : MonoBehaviour {
                 {
 
                     animator.SetBool("IsRightWalk", false);
+                    animator.SetBool("IsRightAttack", false);
                     animator.SetBool("IsRightLeft", true);
                     animator.SetBool("IsLeftWalk", true);
                     animator.SetBool("IsLeftAttack", false);
@@ -76,7 +80,14 @@ public class MonsterScript : MonoBehaviour {
             }
         }
         else
+        {
+            // Out of tracking range the monster stands still, so no walk or attack pose stays on.
+            animator.SetBool("IsLeftWalk", false);
+            animator.SetBool("IsRightWalk", false);
+            animator.SetBool("IsLeftAttack", false);
+            animator.SetBool("IsRightAttack", false);
             return;
+        }
 
     }
 }

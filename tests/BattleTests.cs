@@ -19,6 +19,14 @@ public class BattleTests
         Assert.Equal(20f, far.transform.position.x);
         Animator animator = near.GetComponent<Animator>();
         Assert.True(animator.GetBool("IsLeftWalk") && animator.GetBool("IsRightLeft") && !animator.GetBool("IsLeftAttack"));
+        // A long frame can carry the hero past a walking monster, into its reach on the other side, and back.
+        Transform hero = Program.Find("Player").transform;
+        hero.position = near.transform.position + new Vector3(1, 0, 0);
+        Game.Do("frames 1");
+        Assert.True(animator.GetBool("IsRightAttack") && !animator.GetBool("IsLeftWalk"));
+        hero.position = new Vector3(0, -0.8f, 0);
+        Game.Do("frames 1");
+        Assert.True(animator.GetBool("IsLeftWalk") && !animator.GetBool("IsRightAttack"));
         Game.Do("frames 600");
         Assert.InRange(near.transform.position.x, 1.1f, 1.5f);
         Assert.True(animator.GetBool("IsLeftAttack") && !animator.GetBool("IsLeftWalk"));
