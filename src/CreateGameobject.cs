@@ -52,7 +52,7 @@ public class CreateGameobject : MonoBehaviour {
             for (int i = 0; i < 5; i++)
             {
                 float x = UnityEngine.Random.Range(walls[FightGlobel.part].transform.position.x + 15f, walls[FightGlobel.part + 1].transform.position.x - 5f);
-                GameObject monsterclone = (GameObject)Instantiate(monster2, new Vector3(x, -0.8f, 0), Quaternion.identity);
+                GameObject monsterclone = (GameObject)Instantiate(monster2, new Vector3(x, -0.6f, 0), Quaternion.identity);
                 FightGlobel.monstersArray.Add(monsterclone);
             }
         }
