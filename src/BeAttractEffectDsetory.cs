@@ -5,12 +5,12 @@ using UnityEngine;
 public class BeAttractEffectDsetory : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-        StartCoroutine(EffectDestory());
+        StartCoroutine(EffectDestroy());
 	}
     /// <summary>
     /// Destroys the effect 0.2 seconds after it starts.
     /// </summary>
-    IEnumerator EffectDestory()
+    IEnumerator EffectDestroy()
     {
         yield return new WaitForSeconds(0.2f);
         Destroy(this.gameObject);

@@ -6,10 +6,10 @@ public class MaskDestorySelf : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Removes the mask two seconds after it appears.
-		StartCoroutine(DestorySelf());
+		StartCoroutine(DestroySelf());
 	}
 
-	private IEnumerator DestorySelf(){
+	private IEnumerator DestroySelf(){
 		yield return new WaitForSeconds(2f);
 		Destroy(gameObject);
 	}

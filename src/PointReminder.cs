@@ -4,10 +4,10 @@ using System.Collections;
 public class PointReminder : MonoBehaviour {
 
 	void Start () {
-		StartCoroutine(DestorySelf());
+		StartCoroutine(DestroySelf());
 	}
 
-	private IEnumerator DestorySelf(){
+	private IEnumerator DestroySelf(){
 		yield return new WaitForSeconds(0.5f);
 		Destroy(gameObject);
 	}

@@ -7,9 +7,9 @@ using System.Collections;
 public class UpLevelDestory : MonoBehaviour {
     void Start()
     {
-        StartCoroutine(DestorySelf());
+        StartCoroutine(DestroySelf());
     }
-    IEnumerator DestorySelf()
+    IEnumerator DestroySelf()
     {
         yield return new WaitForSeconds(1);
         Destroy(gameObject);
