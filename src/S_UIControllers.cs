@@ -31,8 +31,8 @@ public class S_UIControllers : MonoBehaviour {
 	public void ClickToSelectPlayerOne(){
 		playerDataPath = Application.persistentDataPath + "/PlayerData1.txt";
 		// A new save with starting data is made only when the slot file does not exist yet.
-		if(WriteJson.writejson.IsHaveDate(playerDataPath) == false){
-			InitDate();
+		if(WriteJson.writejson.IsHaveData(playerDataPath) == false){
+			InitData();
 		}
 		swordSound.Play();
 		playOneShow.SetActive(true);
@@ -62,7 +62,7 @@ public class S_UIControllers : MonoBehaviour {
 		Application.LoadLevel("asyncloading");
 	}
 
-	private void InitDate(){
+	private void InitData(){
 		//创建角色与物品
 		SwordPlayer player = new SwordPlayer();
 		// Five maps and six items; the item order, weapon, clothing, belt, shoes, red potion, blue
@@ -153,7 +153,7 @@ public class S_UIControllers : MonoBehaviour {
 		items[5] = mpDrug;
 
 		// A new save starts with 500 gold.
-		WriteJson.writejson.CreatePlayerDate(playerDataPath,player,maps,money,items);
+		WriteJson.writejson.CreatePlayerData(playerDataPath,player,maps,money,items);
 	}
 
 }

@@ -15,7 +15,7 @@ public class WriteJson : MonoBehaviour
     }
 
     //判断是否存在存档
-    public bool IsHaveDate( string listPath)
+    public bool IsHaveData( string listPath)
     {
         // Only checks whether the file exists; the contents are not validated, so a corrupt file
         // still counts as a save.
@@ -143,7 +143,7 @@ public class WriteJson : MonoBehaviour
     }
 
     //创建存档...........不存在时只会创建一次，之后每次读档写档都是rewritedate。。
-    public void CreatePlayerDate(string listPath, SwordPlayer player, Maps[] maps, int money, Items[] items)
+    public void CreatePlayerData(string listPath, SwordPlayer player, Maps[] maps, int money, Items[] items)
     {
         // Same format as ReWritePlayerDatas; the two bodies must be kept in step so that a new
         // save and a rewritten save read the same way.
