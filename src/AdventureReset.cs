@@ -195,13 +195,13 @@ public class AdventureReset : MonoBehaviour
 			guanka.Play();
 			// Builds the scene name, e.g. map 2 on hard gives "Fighting2_2"; a scene with that
 			// exact name must exist.
-			string loadSence = "Fighting" + Global.witchMap + "_" + Global.difficult;
+			string loadScene = "Fighting" + Global.witchMap + "_" + Global.difficult;
 
 			if(PlayerPrefs.HasKey("LoadSence") == true){
 				PlayerPrefs.DeleteKey("LoadSence");
 			}
 
-			PlayerPrefs.SetString("LoadSence",loadSence);
+			PlayerPrefs.SetString("LoadSence",loadScene);
 			// The loading scene reads "LoadSence" to know which scene to open next.
 			Application.LoadLevel ("asyncloading");
 		}

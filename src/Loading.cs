@@ -8,11 +8,11 @@ public class Loading : MonoBehaviour {
     AsyncOperation async;
     int Progress = 0;
     Slider slider;
-    string senceName;
+    string sceneName;
     void Awake() {
         _instance = this;
         slider = transform.Find("Slider").GetComponent<Slider>();
-        senceName = PlayerPrefs.GetString("LoadSence");
+        sceneName = PlayerPrefs.GetString("LoadSence");
     }
     void Start() {
         StartCoroutine(LoadAsync());
@@ -22,7 +22,7 @@ public class Loading : MonoBehaviour {
     /// through the else branch below.
     /// </summary>
     IEnumerator LoadAsync() {
-        async = Application.LoadLevelAsync(senceName);
+        async = Application.LoadLevelAsync(sceneName);
         async.allowSceneActivation = false;
         yield return async;
     }
