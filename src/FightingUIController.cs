@@ -40,7 +40,7 @@ public class FightingUIController : MonoBehaviour
         presentmp = Global.player.magicPoint + Global.items[1].addMP;
         presentEXP = Global.player.EXP;
         //调用刷新函数
-        Refrush();
+        Refresh();
 
     }	// Update is called once per frame
 
@@ -108,7 +108,7 @@ public class FightingUIController : MonoBehaviour
 
     }
     //刷新函数，调用这个函数的时候用来刷新玩家的信息
-    void Refrush()
+    void Refresh()
     {
         // Stored exp is added to the fight total, so from then on GetEXP holds all of the player's
         // exp and is written back as it is.
