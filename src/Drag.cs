@@ -82,7 +82,7 @@ public class Drag : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerClick
         }
     }
 
-    public void OnPointerDown(PointerEventData evenData)
+    public void OnPointerDown(PointerEventData eventData)
     {
         oldPos = Input.mousePosition;
         canAttack = true;

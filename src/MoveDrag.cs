@@ -73,7 +73,7 @@ public class MoveDrag : MonoBehaviour, IPointerDownHandler, IDragHandler, IEndDr
         isDrag = false;
     }
 
-    public void OnPointerDown(PointerEventData evenData)
+    public void OnPointerDown(PointerEventData eventData)
     {
         
         oldPos = Input.mousePosition;
