@@ -39,7 +39,7 @@ public class AdventureReset : MonoBehaviour
 	}
 
 	public void OnClickMapOne(){
-		Global.witchMap = 0;
+		Global.whichMap = 0;
 		// Picking a map clears the difficulty, so Start stays blocked until a difficulty is chosen
 		// again.
 		Global.difficult = -1;
@@ -69,7 +69,7 @@ public class AdventureReset : MonoBehaviour
 	}
 
 	public void OnClickMapTwo(){
-		Global.witchMap = 1;
+		Global.whichMap = 1;
 		Global.difficult = -1;
 
 		if(Global.maps[1].passEasy == true){
@@ -97,7 +97,7 @@ public class AdventureReset : MonoBehaviour
 	}
 
 	public void OnClickMapThree(){
-		Global.witchMap = 2;
+		Global.whichMap = 2;
 		Global.difficult = -1;
 
 		if(Global.maps[2].passEasy == true){
@@ -124,7 +124,7 @@ public class AdventureReset : MonoBehaviour
 	}
 
 	public void OnClickMapFour(){
-		Global.witchMap = 3;
+		Global.whichMap = 3;
 		Global.difficult = -1;
 
 		if(Global.maps[3].passEasy == true){
@@ -151,7 +151,7 @@ public class AdventureReset : MonoBehaviour
 	}
 
 	public void OnClickMapFive(){
-		Global.witchMap = 4;
+		Global.whichMap = 4;
 		Global.difficult = -1;
 
 		if(Global.maps[4].passEasy == true){
@@ -191,11 +191,11 @@ public class AdventureReset : MonoBehaviour
 
 	public void OnClickStart(){
 		// Both selections must be made; -1 means not chosen.
-		if(Global.witchMap != -1 && Global.difficult != -1){
+		if(Global.whichMap != -1 && Global.difficult != -1){
 			guanka.Play();
 			// Builds the scene name, e.g. map 2 on hard gives "Fighting2_2"; a scene with that
 			// exact name must exist.
-			string loadScene = "Fighting" + Global.witchMap + "_" + Global.difficult;
+			string loadScene = "Fighting" + Global.whichMap + "_" + Global.difficult;
 
 			if(PlayerPrefs.HasKey("LoadSence") == true){
 				PlayerPrefs.DeleteKey("LoadSence");

@@ -17,9 +17,9 @@ public class CreateGameobject : MonoBehaviour {
     {
         if (FightGlobel.part == 0)
         {
-            // The first group's count is Global.witchMap, so on map 0 no monsters of that type
+            // The first group's count is Global.whichMap, so on map 0 no monsters of that type
             // appear.
-            for (int i = 0; i < Global.witchMap; i++)
+            for (int i = 0; i < Global.whichMap; i++)
             {
                 float x = UnityEngine.Random.Range(walls[FightGlobel.part].transform.position.x +15f, walls[FightGlobel.part+1].transform.position.x -5f);
                 // Each monster type has its own spawn height, so its feet meet the ground.
@@ -37,7 +37,7 @@ public class CreateGameobject : MonoBehaviour {
         }
         if (FightGlobel.part == 1)
         {
-            for (int i = 0; i < Global.witchMap; i++)
+            for (int i = 0; i < Global.whichMap; i++)
             {
                 float x = UnityEngine.Random.Range(walls[FightGlobel.part].transform.position.x + 15f, walls[FightGlobel.part + 1].transform.position.x - 5f);
                 GameObject monsterclone = (GameObject)Instantiate(monster3, new Vector3(x, -0.4f, 0), Quaternion.identity);
@@ -58,7 +58,7 @@ public class CreateGameobject : MonoBehaviour {
         }
         if (FightGlobel.part == 2)
         {
-            for (int i = 0; i < Global.witchMap; i++)
+            for (int i = 0; i < Global.whichMap; i++)
             {
                 float x = UnityEngine.Random.Range(walls[FightGlobel.part].transform.position.x + 15f, walls[FightGlobel.part + 1].transform.position.x - 5f);
                 GameObject monsterclone = (GameObject)Instantiate(monster3, new Vector3(x, -0.4f, 0), Quaternion.identity);

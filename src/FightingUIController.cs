@@ -183,27 +183,27 @@ public class FightingUIController : MonoBehaviour
         Global.player.EXP = FightGlobel.GetEXP;
         Global.money += FightGlobel.GetGold;
         //判断保存的进度，音律了简洁化代码，就简单的判断技才能是否解锁就行，地图是否解锁其实就是才能是否解锁
-        if (Global.witchMap < 4 && Global.difficult == 0)
+        if (Global.whichMap < 4 && Global.difficult == 0)
         {
-            Global.maps[Global.witchMap + 1].passEasy = true;
+            Global.maps[Global.whichMap + 1].passEasy = true;
         }
-        else if (Global.witchMap == 4 && Global.difficult == 0)
+        else if (Global.whichMap == 4 && Global.difficult == 0)
         {
             Global.maps[0].passNormal = true;
         }
-        else if (Global.witchMap < 4 && Global.difficult == 1)
+        else if (Global.whichMap < 4 && Global.difficult == 1)
         {
-            Global.maps[Global.witchMap + 1].passNormal = true;
+            Global.maps[Global.whichMap + 1].passNormal = true;
         }
-        else if (Global.witchMap == 4 && Global.difficult == 1)
+        else if (Global.whichMap == 4 && Global.difficult == 1)
         {
             Global.maps[0].passHard = true;
         }
-        else if (Global.witchMap < 4 && Global.difficult == 2)
+        else if (Global.whichMap < 4 && Global.difficult == 2)
         {
-            Global.maps[Global.witchMap + 1].passHard = true;
+            Global.maps[Global.whichMap + 1].passHard = true;
         }
-        else if (Global.witchMap == 4 && Global.difficult == 2)
+        else if (Global.whichMap == 4 && Global.difficult == 2)
         {
             Global.maps[4].passHard = true;
         }

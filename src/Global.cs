@@ -11,6 +11,6 @@ public static class Global {
 	/// <summary>
 	/// -1 means no map or difficulty chosen; the start button checks for it.
 	/// </summary>
-	public static int witchMap = -1;
+	public static int whichMap = -1;
 	public static int difficult = -1;
 }

@@ -17,7 +17,7 @@ static class Game
         Application.persistentDataPath = folder;
         Time.timeScale = 1;
         Host.quit = false;
-        Global.witchMap = -1;
+        Global.whichMap = -1;
         Global.difficult = -1;
         Host.LoadScene("title");
     }
